@@ -1,0 +1,25 @@
+[System.Serializable()]
+public class Selector {
+    public object _gameObject;
+    public Selector(object selector) {
+        object y = selector;
+        if (!(selector is System.String)) y = Boo.Lang.Runtime.RuntimeServices.Coerce(y, typeof(System.String));
+        this._gameObject = UnityEngine.GameObject.Find((System.String)y);
+    }
+    public virtual void moveTo(object x, object y, object z) {
+        var obj = new UnityEngine.Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(x), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(y), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(z));
+        object other = UnityScript.Lang.UnityRuntimeServices.GetProperty(_gameObject, "transform");
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(other, "position", obj);
+        UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(_gameObject, "transform", other) });
+    }
+    [Boo.Lang.DuckTyped()]
+    public virtual object getGameObject() { return _gameObject; }
+}
+
+public delegate Selector SelectorFactory(object selector);
+
+public delegate object BlockRunner(object name, object func);
+
+public delegate Matcher MatcherFactory(object actual);
+
+public delegate int TestRegistrar(object name, object func);
