@@ -9,7 +9,7 @@ public class Matcher {
         _failed = false;
         _showErrors = showErrors;
         var type = actual.GetType();
-        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(type, typeof(@Selector))) _actual = UnityScript.Lang.UnityRuntimeServices.Invoke(actual, "getGameObject", new object[] {  }, typeof(UnityEngine.MonoBehaviour)); else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(type, typeof(@Matcher))) _failed = UnityScript.Lang.UnityRuntimeServices.GetProperty(actual, "_failed"); else _actual = actual;
+        if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(type, typeof(Selector))) _actual = UnityScript.Lang.UnityRuntimeServices.Invoke(actual, "getGameObject", new object[] {  }, typeof(UnityEngine.MonoBehaviour)); else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(type, typeof(Matcher))) _failed = UnityScript.Lang.UnityRuntimeServices.GetProperty(actual, "_failed"); else _actual = actual;
     }
     public virtual void printError(object message) {
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(_showErrors)) UnityEngine.Debug.LogError(message);

@@ -2,15 +2,14 @@
 public class Selector {
     public object _gameObject;
     public Selector(object selector) {
-        object y = selector;
-        if (!(selector is System.String)) y = Boo.Lang.Runtime.RuntimeServices.Coerce(y, typeof(System.String));
-        this._gameObject = UnityEngine.GameObject.Find((System.String)y);
+        if (!(selector is System.String)) selector = Boo.Lang.Runtime.RuntimeServices.Coerce(selector, typeof(System.String));
+        this._gameObject = UnityEngine.GameObject.Find((System.String)selector);
     }
     public virtual void moveTo(object x, object y, object z) {
-        var obj = new UnityEngine.Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(x), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(y), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(z));
-        object other = UnityScript.Lang.UnityRuntimeServices.GetProperty(_gameObject, "transform");
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(other, "position", obj);
-        UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(_gameObject, "transform", other) });
+        var position = new UnityEngine.Vector3(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(x), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(y), Boo.Lang.Runtime.RuntimeServices.UnboxSingle(z));
+        object transform = UnityScript.Lang.UnityRuntimeServices.GetProperty(_gameObject, "transform");
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(transform, "position", position);
+        UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityScript.Lang.UnityRuntimeServices.ValueTypeChange[] { new UnityScript.Lang.UnityRuntimeServices.MemberValueTypeChange(_gameObject, "transform", transform) });
     }
     [Boo.Lang.DuckTyped()]
     public virtual object getGameObject() { return _gameObject; }

@@ -1,6 +1,6 @@
 [System.Serializable()]
 public class gunpowder : UnityEngine.MonoBehaviour {
-    public SelectorFactory @_ = new SelectorFactory(delegate (object selector) { return new Selector(selector); });
+    public SelectorFactory _ = new SelectorFactory(delegate (object selector) { return new Selector(selector); });
     public BlockRunner context = new BlockRunner(delegate (object name, object func) { return Boo.Lang.Runtime.RuntimeServices.InvokeCallable(func, new object[0]); });
     public BlockRunner describe = new BlockRunner(delegate (object name, object func) { return Boo.Lang.Runtime.RuntimeServices.InvokeCallable(func, new object[0]); });
     public MatcherFactory expect = new MatcherFactory(delegate (object actual) { return new Matcher(actual, true); });
